@@ -232,7 +232,7 @@ namespace PhotoSyncServiceConfigurator
             receivefolders.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             receivefolders.MultiSelect = false;
 
-            DataGridViewCellStyle style = new DataGridViewCellStyle();
+            DataGridViewCellStyle style = new DataGridViewCellStyle(receivefolders.DefaultCellStyle);
             style.SelectionBackColor = Color.White;
             style.SelectionForeColor = Color.Black;
             receivefolders.DefaultCellStyle = style;
