@@ -892,6 +892,7 @@ namespace PhotoSyncServiceConfigurator
             this.port.TabIndex = 4;
             this.port.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.port.Validating += new System.ComponentModel.CancelEventHandler(this.port_Validating);
+            this.port.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.port_KeyPress);
             // 
             // label3
             // 
