@@ -75,7 +75,7 @@ namespace PhotoSyncServiceConfigurator
             if (Util.IsUserAnAdmin()) {
                 try
                 {
-                    sparkle = new Sparkle("http://updates.example/publish/win/service-updates.xml");
+                    sparkle = new Sparkle(System.Configuration.ConfigurationManager.AppSettings["UpdateUrl"]);
                     sparkle.ShowDiagnosticWindow = false;
                     sparkle.ApplicationWindowIcon = global::PhotoSyncServiceConfigurator.Properties.Resources.photosync;
                     sparkle.ApplicationIcon = (global::PhotoSyncServiceConfigurator.Properties.Resources.photosync).ToBitmap();
