@@ -187,13 +187,17 @@ namespace PhotoSyncServiceConfigurator
             int portElement = PhotoSyncProperties.Instance.getInt32Value(PhotoSyncProperties.PROP_PORT, 35722);
             try
             {
-                if (portElement != Convert.ToInt32(port.Text))
+                if (Convert.ToInt32(port.Text) < 1024 || Convert.ToInt32(port.Text) > 65535)
+                {
+                    port.Text = portElement.ToString();
+                }
+                else if (portElement != Convert.ToInt32(port.Text))
                 {
                     PhotoSyncProperties.Instance.setInt32Value(PhotoSyncProperties.PROP_PORT, Convert.ToInt32(port.Text));
                     restartRequired = true;
                 }
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is OverflowException)
             {
                 port.Text = portElement.ToString();
             }
