@@ -225,8 +225,9 @@ namespace PhotoSyncServiceConfigurator
                 photoSyncServiceController.Start();
                 photoSyncServiceController.WaitForStatus(ServiceControllerStatus.Running);
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message, Strings.Error);
             }
         }
 
