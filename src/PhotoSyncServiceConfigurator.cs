@@ -125,7 +125,10 @@ namespace PhotoSyncServiceConfigurator
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, Strings.Error);
+            }
         }
 
         public string getSavePath()
