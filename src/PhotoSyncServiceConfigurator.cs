@@ -258,7 +258,6 @@ namespace PhotoSyncServiceConfigurator
 
         public void receivefolders_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridView senderGrid = (DataGridView)sender;
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
                 dataSourceChanged = true;
