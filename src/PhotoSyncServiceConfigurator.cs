@@ -169,7 +169,7 @@ namespace PhotoSyncServiceConfigurator
         }
 
 
-                private void saveSettings()
+        private void saveSettings()
         {
             Boolean restartRequired = false;
             string machineName = PhotoSyncProperties.Instance.getStringValue(PhotoSyncProperties.PROP_MACHINE_NAME, machinename.Text);
