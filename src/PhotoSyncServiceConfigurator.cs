@@ -78,7 +78,7 @@ namespace PhotoSyncServiceConfigurator
                     sparkle = new Sparkle(System.Configuration.ConfigurationManager.AppSettings["UpdateUrl"]);
                     sparkle.ShowDiagnosticWindow = false;
                     sparkle.ApplicationWindowIcon = global::PhotoSyncServiceConfigurator.Properties.Resources.photosync;
-                    sparkle.ApplicationIcon = (global::PhotoSyncServiceConfigurator.Properties.Resources.photosync).ToBitmap();
+                    sparkle.ApplicationIcon = global::PhotoSyncServiceConfigurator.Properties.Resources.photosync.ToBitmap();
                     sparkle.StartLoop(true, true);
                 }
                 catch (Exception){
