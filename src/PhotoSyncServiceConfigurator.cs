@@ -647,7 +647,7 @@ namespace PhotoSyncServiceConfigurator
                 IntPtr lpSource = new IntPtr();
                 var msg = "";
                 FormatMessage(FormatMessageFlags, lpSource, errorCode, 0, ref msg, 512, null);
-                return msg.ToString();
+                return msg;
             }
         }
 
